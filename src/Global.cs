@@ -11,6 +11,9 @@ using Norremex.Converters;
 using Norremex.Controls;
 using Norremex.Communication;
 using Slider = Norremex.Controls.Slider;
+using ListBox = Norremex.Controls.ListBox;
+using ComboBox = Norremex.Controls.ComboBox;
+using ToggleButton = Norremex.Controls.ToggleButton;
 
 namespace Norremex
 {
@@ -24,6 +27,16 @@ namespace Norremex
         public static CommunicationProcess commProcess = null;
         
         public static readonly Jupiter.JH2.Struct.Configuration Config = new Norremex.Jupiter.JH2.Struct.Configuration();
+
+        /// <summary>
+        /// Values of the Governor_Mode parameter that have a governor page of their own.
+        /// </summary>
+        public enum GovernorMode
+        {
+            Nitro = 1,
+            Electric = 3,
+            NumberOfModes = 4
+        }
 #endregion
 
 #region "Backup and Recovery"

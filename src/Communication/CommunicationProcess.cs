@@ -547,6 +547,25 @@ namespace Norremex.Communication
             return this.Send(Command.UpdateParameter, tData);
         }
 
+        /// <summary>
+        /// Sends one parameter as UpdateParamData does, but counts any reply as success.
+        /// </summary>
+        public bool NotAckChg(ParamType type, Param param)
+        {
+            short[] values = new short[] { (byte) type, (short) param, Global.Informations.GetParamDataValue(type, param), (byte) UpdateMode.VolatileMemory };
+            return comm.CMD(Command.UpdateParameter, Converter.ShortArrayToByteArray(values)) != null;
+        }
+
+        /// <summary>
+        /// Sends a whole table as UpdateAllParamData does, but counts any reply as success.
+        /// </summary>
+        public bool NotAckChg(ParamType type)
+        {
+            List<short> list = new List<short> { (byte) type };
+            list.AddRange(Global.Informations.GetAllParamDataValue(type));
+            return comm.CMD(Command.UpdateParameters, Converter.ShortArrayToByteArray(list.ToArray())) != null;
+        }
+
         public delegate void DelegateDefine();
     }
 }

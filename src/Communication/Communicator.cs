@@ -254,13 +254,17 @@ namespace Norremex.Communication
             {
                 try
                 {
-                    // The packet is rebuilt on every try.
+                    // The packet is rebuilt on every try; a try after the first counts as a resend.
+                    if (count_send > 0)
+                        Global.Informations.OverWritePacketCount++;
                     SendPacket sendPacket = new SendPacket(command, tData, offset, count);
                     Log.ToConsole(LogMsgType.Outgoing, "傳送 " + command + " >> " + sendPacket);
                     
                     SendThroughSerialPort(sendPacket);
                     Log.ToConsole(LogMsgType.Outgoing, "完成", false);
                     ReturnPacket receivePacket = ReceiveThroughSerialPort(command);
+                    Global.Informations.GoodPacketCount++;
+                    Global.Informations.Timecode = DateTime.Now;
                     Log.ToConsole(LogMsgType.Outgoing, "回應 " + command + " >> " + receivePacket);
                     Log.ToConsole(LogMsgType.Outgoing, "-------------------------------------------------------------------");
                     return receivePacket.Data;
@@ -280,6 +284,7 @@ namespace Norremex.Communication
                 }
                 catch (PacketFormatException e)
                 {
+                    Global.Informations.BadPacketCount++;
                     Log.ToConsole(LogMsgType.Error, "傳送詢問: " + command + " 時，返回PacketFormatException: " + e.Message);
                     continue;
                 }
@@ -313,7 +318,13 @@ namespace Norremex.Communication
             Comport.ReadTimeout = 3000;
             ReturnPacket rcvPacket = new ReturnPacket(command);
 
-            while (rcvPacket.Add((byte)Comport.ReadByte())) ;
+            bool more = true;
+            while (more)
+            {
+                byte b = (byte)Comport.ReadByte();
+                Global.Informations.ReceiveBytes++;
+                more = rcvPacket.Add(b);
+            }
 
             return rcvPacket;
         }

@@ -100,5 +100,20 @@ namespace Norremex.Controls
             InitializeComponent();
         }
         #endregion
+
+        /// <summary>
+        /// In a list box a click selects the item, as a ListBoxItem's does; WPF's ComboBoxItem
+        /// takes the click for a combo box only.
+        /// </summary>
+        protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
+        {
+            if (ItemsControl.ItemsControlFromItemContainer(this) is System.Windows.Controls.ComboBox)
+            {
+                base.OnMouseLeftButtonDown(e);
+                return;
+            }
+            IsSelected = true;
+            e.Handled = true;
+        }
     }
 }

@@ -8,7 +8,7 @@ namespace Norremex.Controls
     /// <summary>
     /// Interaction logic for ImageButton.xaml
     /// </summary>
-    public partial class ImageButton : Button
+    public partial class ImageButton : System.Windows.Controls.Button
     {
         /// <summary>
         /// These brush and image properties are registered without metadata, so each stays null

@@ -6,7 +6,7 @@ namespace Norremex.Controls
     /// <summary>
     /// UniformListBox.xaml 的互動邏輯
     /// </summary>
-    public partial class UniformListBox : ListBox
+    public partial class UniformListBox : System.Windows.Controls.ListBox
     {
         /// <summary>
         /// Only loads the XAML; layout behaviour comes from the Rows and Columns properties below.

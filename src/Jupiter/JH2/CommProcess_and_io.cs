@@ -73,7 +73,7 @@ namespace Norremex.Jupiter.JH2
         /// </summary>
         public void OnRequestFirmwareVersions()
         {
-            TransferData.LocalData.EventArgs = Global.Informations.JH2_FWversions;
+            TransferData.LocalData.EventArgs = Global.Informations.FwVersion;
             // Requests are answered with Acknowledgence | CMD, while state changes are reported
             // with Notify | CMD.
             sendPacket(CommandType.Acknowledgence | CommandType.CMD, TransferData.LocalData);

@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using System.IO.Ports;
 using Norremex.Jupiter.JH2.Struct;
+using Norremex.Jupiter.JH2.Pages;
 
 namespace Norremex.Jupiter.JH2
 {
@@ -25,7 +26,8 @@ namespace Norremex.Jupiter.JH2
 
         public void invokeMessagePage(string title, string message)
         {
-            Additional_Page.ShowMessage(title, message);
+            string button = Global.xmlDocument.Document.SelectSingleNode("/Lang/General/Confirm_Message_OK").InnerText;
+            Additional_Page.ShowMessage(title, message, button);
         }
 
         public void invokeConfirmMessage(string title)
@@ -40,13 +42,13 @@ namespace Norremex.Jupiter.JH2
         /// <summary>
         /// Unlike WriteSimple, this sends without checking OnConnected.
         /// </summary>
-        protected bool DirectSendData(ParamData data, ParamType type = ParamType.HeliParam)
+        protected bool DirectSendData(Param data, ParamType type = ParamType.HeliParam)
         {
             Log.ToConsole(LogMsgType.Outgoing, "單向寄送 ParamData");
             return Global.commProcess.NotAckChg(type, data);
         }
 
-        protected bool DirectSendData(MixerData data)
+        protected bool DirectSendData(ParamType data)
         {
             Log.ToConsole(LogMsgType.Outgoing, "單向寄送 MixerData");
             return Global.commProcess.NotAckChg(data);
@@ -61,7 +63,7 @@ namespace Norremex.Jupiter.JH2
         /// Returns false without sending when not connected, so false can mean either offline or a
         /// failed write.
         /// </summary>
-        protected bool WriteSimple(ParamData data)
+        protected bool WriteSimple(Param data)
         {
             if (!Global.Config.OnConnected)
                 return false;
@@ -69,12 +71,12 @@ namespace Norremex.Jupiter.JH2
             return Global.commProcess.UpdateParamData(ParamType.HeliParam, data);
         }
 
-        protected bool WriteSimple(MixerData data)
+        protected bool WriteSimple(ParamType data)
         {
             if (!Global.Config.OnConnected)
                 return false;
 
-            return Global.commProcess.UpdateMixerData(data);
+            return Global.commProcess.UpdateAllParamData(data);
         }
         #endregion
 

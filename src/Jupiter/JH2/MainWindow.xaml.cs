@@ -4,14 +4,9 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using Norremex.Jupiter.JH2.Pages;
-using Norremex.Commons;
 using Norremex.Controls;
 using Norremex.Converters;
 using Norremex.Jupiter.JH2.Struct;
-using Norremex.Struct.Extend;
-using Norremex.Jupiter.JH2.Service;
-using Norremex.Protocol;
-using Norremex.Jupiter.JH2.Language;
 using Norremex.Languages;
 using System.Reflection;
 
@@ -23,6 +18,7 @@ namespace Norremex.Jupiter.JH2
     public partial class MainWindow : Window
     {
         private Page[] content_page;
+        private CommProcess link;
 
         /// <summary>
         /// Class的TAG
@@ -66,6 +62,10 @@ namespace Norremex.Jupiter.JH2
             // The additional frame hosts one page for the window's lifetime; pages close it by
             // setting AdditionalFrameVisibility to Collapsed.
             frmAdditional.Content = new Additional_Page();
+
+            // Finds, opens and polls the device, and answers the ground station.
+            link = new CommProcess(Dispatcher);
+            link.Start();
 
             RadioProperty inGyroCalibration = Global.Informations.GetRadioProperty(Radio.InGyroCalibration);
             // The calibration box stays open while InGyroCalibration equals 1.

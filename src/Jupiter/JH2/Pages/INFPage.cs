@@ -4,6 +4,7 @@ using System.Windows.Controls;
 
 using Norremex.Jupiter.JH2.Struct;
 using Norremex.Controls;
+using Slider = Norremex.Controls.Slider;
 
 namespace Norremex.Jupiter.JH2.Pages
 {

@@ -3,6 +3,7 @@ using System.Management;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using Norremex.Jupiter.JH2.Struct;
 
 namespace Norremex.Jupiter.JH2.Pages
 {

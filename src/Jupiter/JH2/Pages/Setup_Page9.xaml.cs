@@ -32,7 +32,7 @@ namespace Norremex.Jupiter.JH2.Pages
                 Source = Global.Informations.GetRadioProperty(Radio.Pitch),
                 Converter = new Converters.ComparedConverter(98, true, false)
             });
-            mb_1.Bindings.Add(new Binding("SelectedValue") { ElementName = "CyclicTrim", Converter = new Converters.ComparedConverter(of: 2, rtnTrue: true, rtnFalse: false, to: 2) });
+            mb_1.Bindings.Add(new Binding("SelectedValue") { ElementName = "CyclicTrim", Converter = new Converters.ComparedConverter(minValue: 2, isTrue: true, isFalse: false, maxValue: 2) });
             PositivePanel.SetBinding(Grid.IsEnabledProperty, mb_1);
             Global.setParamSlider(Collect_High_Scale);
             Global.setParamSlider(Ale_High_Trim);
@@ -46,7 +46,7 @@ namespace Norremex.Jupiter.JH2.Pages
                 Source = Global.Informations.GetRadioProperty(Radio.Pitch),
                 Converter = new Converters.ComparedConverter(true, false, -98)
             });
-            mb_2.Bindings.Add(new Binding("SelectedValue") { ElementName = "CyclicTrim", Converter = new Converters.ComparedConverter(of: 2, rtnTrue: true, rtnFalse: false, to: 2) });
+            mb_2.Bindings.Add(new Binding("SelectedValue") { ElementName = "CyclicTrim", Converter = new Converters.ComparedConverter(minValue: 2, isTrue: true, isFalse: false, maxValue: 2) });
             NegativePanel.SetBinding(Grid.IsEnabledProperty, mb_2);
             Global.setParamSlider(Collect_Low_Scale);
             Global.setParamSlider(Ale_Low_Trim);
@@ -54,7 +54,7 @@ namespace Norremex.Jupiter.JH2.Pages
             Global.setParamSlider(Cyclic_Scale);
             // The cyclic scale can be edited only while the selection is 1, which Measure_Selected
             // sets.
-            CyclicScalePanel.SetBinding(Grid.IsEnabledProperty, new Binding("SelectedValue") { ElementName = "CyclicTrim", Converter = new Converters.ComparedConverter(of: 1, rtnTrue: true, rtnFalse: false, to: 1) });
+            CyclicScalePanel.SetBinding(Grid.IsEnabledProperty, new Binding("SelectedValue") { ElementName = "CyclicTrim", Converter = new Converters.ComparedConverter(minValue: 1, isTrue: true, isFalse: false, maxValue: 1) });
             // The lock is bound only if Locked is already true when the page is built. Setting
             // Locked later does not add or remove this binding.
             if (Global.Config.Locked)

@@ -3,9 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Xml;
-using Norremex.Commons;
-using Norremex.Protocol.Struct.Payload;
-using Norremex.Protocol.OpCode;
 using Norremex.Jupiter.JH2.Struct;
 
 namespace Norremex.Jupiter.JH2.Pages

@@ -24,5 +24,17 @@ namespace Norremex.Jupiter.JH2.Properties {
                 this["DefaultLanguage"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("5770")]
+        public int GroundStationPort {
+            get {
+                return ((int)(this["GroundStationPort"]));
+            }
+            set {
+                this["GroundStationPort"] = value;
+            }
+        }
     }
 }

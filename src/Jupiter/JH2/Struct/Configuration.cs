@@ -145,9 +145,44 @@ namespace Norremex.Jupiter.JH2.Struct
                 }
             }
         }
+        /// <summary>
+        /// Whether the ground station has asked for the log to be written to a file.
+        /// </summary>
+        public bool Log
+        {
+            get { return log; }
+            set
+            {
+                log = value;
+                if (propertyChange != null)
+                {
+                    propertyChange(this, new PropertyChangedEventArgs("Log"));
+                }
+            }
+        }
+        /// <summary>
+        /// Whether the ground station runs its simulator; only SetSimulation changes it.
+        /// </summary>
+        public bool Simulation
+        {
+            get { return simulation; }
+        }
+        #endregion
+
+        #region Public Functions
+        public void SetSimulation(bool isEnable)
+        {
+            simulation = isEnable;
+            if (propertyChange != null)
+            {
+                propertyChange(this, new PropertyChangedEventArgs("Simulation"));
+            }
+        }
         #endregion
 
         #region Private Members
+        private bool log;
+        private bool simulation;
         private FontFamily fontFamily;
         private bool locked;
         private int _Main_PageNo;

@@ -61,7 +61,7 @@ namespace Norremex.Jupiter.JH2.Struct
             }
         }
 
-        private string[] usbID = new string[] { "USB\\\\VID_2A74&PID_47FF" };
+        private string[] usbID = new string[] { "USB\\VID_2A74&PID_47FF" };
 
 
         /// <summary>
@@ -163,6 +163,16 @@ namespace Norremex.Jupiter.JH2.Struct
         /// target it.
         /// </summary>
         public byte SourceID = 0x01;
+
+        /// <summary>
+        /// Link counters that Communicator.CMD keeps: the time of the last good reply, the bytes
+        /// read, the good and bad replies, and the commands sent again after a failed try.
+        /// </summary>
+        public System.DateTime Timecode { get; set; }
+        public long ReceiveBytes { get; set; }
+        public long GoodPacketCount { get; set; }
+        public long BadPacketCount { get; set; }
+        public long OverWritePacketCount { get; set; }
         private byte _PitchAdj = 2;
 
         /// <summary>
@@ -263,18 +273,18 @@ namespace Norremex.Jupiter.JH2.Struct
             paramTypeMap = new Dictionary<string, ParamType>();
             // Every member name of the three parameter enums is mapped to the table that holds it.
             // The single-value methods that take an APSetup find their table through this name,
-            // not through the enum type.
-            foreach (HeliParam par in System.Enum.GetValues(typeof(HeliParam)))
+            // not through the enum type. A name that two tables share maps to the later table.
+            foreach (string par in System.Enum.GetNames(typeof(HeliParam)))
             {
-                paramTypeMap.Add(par.ToString(), ParamType.HeliParam);
+                paramTypeMap[par] = ParamType.HeliParam;
             }
-            foreach (HeliSetup par in System.Enum.GetValues(typeof(HeliSetup)))
+            foreach (string par in System.Enum.GetNames(typeof(HeliSetup)))
             {
-                paramTypeMap.Add(par.ToString(), ParamType.HeliSetup);
+                paramTypeMap[par] = ParamType.HeliSetup;
             }
-            foreach (APSetup par in System.Enum.GetValues(typeof(APSetup)))
+            foreach (string par in System.Enum.GetNames(typeof(APSetup)))
             {
-                paramTypeMap.Add(par.ToString(), ParamType.APSetup);
+                paramTypeMap[par] = ParamType.APSetup;
             }
             // Each table's size is read from this array by (int)ParamType, so this must be
             // assigned before paramData is sized below. SetAllParamDataValue also demands exactly
