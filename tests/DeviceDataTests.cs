@@ -34,6 +34,18 @@ namespace Configurator.Tests
         }
 
         [Fact]
+        public void EveryChannelOfTheMappingHasARadioAndNoChannelReadsZero()
+        {
+            // Channel parameters default to 0, and the channel sliders read their radio's range.
+            Informations info = new Informations();
+            foreach (Radio radio in info.RadioMapping)
+                Assert.NotNull(info.GetRadioProperty(radio));
+            Assert.Equal(Radio.None, info.RadioMapping[0]);
+            Assert.Equal(0, info.GetRadioValue(Radio.None));
+            Assert.Equal(0, info.GetRadioProperty(Radio.None).UIValue);
+        }
+
+        [Fact]
         public void SensorErrorFlagsFollowTheirBitsAndSkipBitSeven()
         {
             SensorErrorInfo s = new SensorErrorInfo();

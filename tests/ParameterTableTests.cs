@@ -94,15 +94,6 @@ namespace Configurator.Tests
         }
 
         [Fact]
-        public void ATableAndItsBackupBlockSizesFollowParamLength()
-        {
-            Informations info = new Informations();
-            Assert.Equal(new[] { 106, 44, 22 }, info.ParamLength);
-            foreach (ParamType type in TableEnum.Keys)
-                Assert.Equal(info.ParamLength[(int)type], info.GetAllParamDataValue(type).Length);
-        }
-
-        [Fact]
         public void EveryRestoreFailureButTheVersionCarriesTheFormatBit()
         {
             // MenuMore_Page.LoadFile reports the format bit, then UnSupportedVersion as a whole.

@@ -1,9 +1,10 @@
 namespace Norremex.Communication
 {
     /// <summary>
-    /// The motor test state sent with Command.TestMotor. No caller names a state yet.
+    /// The motor test state sent with Command.TestMotor.
     /// </summary>
     public enum MotorTest : byte
     {
+        Start = 1
     }
 }

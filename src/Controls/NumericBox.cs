@@ -81,7 +81,8 @@ namespace Norremex.Controls
             Text = typed.ToString(CultureInfo.CurrentCulture);
             if (typed == Value)
                 return;
-            Value = typed;
+            // SetCurrentValue keeps a OneWay binding (a live reading) and still writes a TwoWay source.
+            SetCurrentValue(ValueProperty, typed);
             RaiseEvent(new RoutedEventArgs(ValueChangedEvent, this));
         }
     }

@@ -129,12 +129,22 @@ namespace Norremex.Jupiter.JH2
 
             byte error = process.AskParameterError();
             if (error != 0 && error != 0x80)
-                Additional_Page.ShowParameterError(Disconnect);
+                Additional_Page.ShowParameterError(DropDevice);
         }
 
         /// <summary>
-        /// Closes the link; the failure callback of Communicator and the parameter-error page call
-        /// it too.
+        /// After the parameter-error page: the link stays down until the user picks the device
+        /// again on the home tab.
+        /// </summary>
+        private void DropDevice()
+        {
+            Disconnect();
+            Global.Informations.SelectedSerialDevice = null;
+            Global.Informations.AutoConnect = false;
+        }
+
+        /// <summary>
+        /// Closes the link; the failure callback of Communicator calls it too.
         /// </summary>
         private void Disconnect()
         {

@@ -47,7 +47,7 @@ namespace Norremex.Jupiter.JH2
             // Turns the mode box's warning state on while ModeInfo equals 9, and off for every
             // other value.
             Global.setBinding(ModeInfo, Norremex.Controls.ComboBox.OnWarningProperty, modeInfo, "UIValue",
-                BindingMode.OneWay, new EqualConverter(9, true, false));
+                BindingMode.OneWay, new EqualConverter(9.0, true, false));
 
             // The firmware version is shown only as the tooltip of the status element.
             Global.setBinding(status, FrameworkElement.ToolTipProperty, Global.Informations, "FwVersion",

@@ -472,6 +472,9 @@ namespace Norremex.Jupiter.JH2.Struct
             // The Radio enum value is the slot index, so every Radio used here must be below
             // RadioLength.
             radios = new RadioProperty[RadioLength];
+            // RadioMapping[0] is Radio.None (no channel): a neutral slot, so a channel box set to
+            // none still finds a radio.
+            radios[(int)Radio.None] = new RadioProperty(0, 0, 0, 1, 0);
             radios[(int)Radio.Aileron] = new RadioProperty(-400, 400, -400, 4, 0);
             radios[(int)Radio.Elevator] = new RadioProperty(-400, 400, 0, 4, 0);
             radios[(int)Radio.Throttle] = new RadioProperty(-400, 400, 0, -4, 0);
