@@ -363,7 +363,7 @@ namespace Norremex
             param = (Param)Enum.Parse(typeof(Param), flagLabel.Source + "Dir");
             Property dir_p = Global.Informations.GetParamDataProperty(pt, param);
             MultiBinding data = new MultiBinding() { Converter = new MULConverter(), Mode = BindingMode.OneWay };
-            data.Bindings.Add(new Binding("Value") { Source = rp, Mode = BindingMode.OneWay });
+            data.Bindings.Add(new Binding("UIValue") { Source = rp, Mode = BindingMode.OneWay });
             data.Bindings.Add(new Binding("UIValue") { Source = dir_p, Mode = BindingMode.OneWay });
             flagLabel.SetBinding(FlagLabel.ValueProperty, data);
         }

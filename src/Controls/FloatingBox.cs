@@ -45,6 +45,7 @@ namespace Norremex.Controls
             // Places the close button 10 units in from the border's top-right corner.
             btnClose.SetValue(MarginProperty, new Thickness(0, 10, 10, 0));
             btnClose.SetValue(BorderThicknessProperty, new Thickness(0));
+            btnClose.SetValue(ContentProperty, "×");
             btnClose.SetBinding(WidthProperty, new Binding("CloseWidth") { Source = this, Mode = BindingMode.OneWay });
             btnClose.SetBinding(HeightProperty, new Binding("CloseHeight") { Source = this, Mode = BindingMode.OneWay });
             btnClose.SetBinding(BackgroundProperty, new Binding("CloseBackground") { Source = this, Mode = BindingMode.OneWay });
