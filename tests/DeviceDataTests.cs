@@ -21,6 +21,10 @@ namespace Configurator.Tests
             Assert.Equal(220, info.GetRadioValue(Radio.ModeInfo));
             // Throttle shows reversed: raw 30 with zoom -4.
             Assert.Equal(-7.5, info.GetRadioProperty(Radio.Throttle).UIValue);
+            // Raw 0 shows (0 - offset) / zoom too, and two radios compare by their raw values.
+            Assert.Equal(-2.5, new RadioProperty(-400, 400, 0, 2, 5).UIValue);
+            Assert.True(info.GetRadioProperty(Radio.Throttle).Equals(new RadioProperty(-400, 400, 30, -4, 0)));
+            Assert.False(info.GetRadioProperty(Radio.Throttle).Equals(info.GetRadioProperty(Radio.Elevator)));
 
             Assert.False(info.SetAllCalibrateValue(new short[9]));
             Assert.True(info.SetAllCalibrateValue(new short[] { 1, 2, 3, 4, 5, 6, 7, 8 }));

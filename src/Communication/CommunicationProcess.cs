@@ -126,7 +126,8 @@ namespace Norremex.Communication
         }
 
         /// <summary>
-        /// Returns -1 when there is no reply. Otherwise the first two bytes are read as an Int16.
+        /// Returns -1 when there is no reply or the reply is not two bytes. Otherwise the two bytes
+        /// are read as an Int16.
         /// </summary>
         public short AskPacketSize()
         {
@@ -138,6 +139,7 @@ namespace Norremex.Communication
             if (tData.Length != 2)
             {
                 Log.ToConsole(LogMsgType.Error, TAG + ".AskPacketSize, Return Data Length Failed : " + tData.Length);
+                return -1;
             }
             return BitConverter.ToInt16(tData, 0);
         }
@@ -471,6 +473,7 @@ namespace Norremex.Communication
             if (buffer.Length != 1)
             {
                 Log.ToConsole(LogMsgType.Error, TAG + ".SetBinarySize, Return Data Length Failed : " + buffer.Length);
+                return false;
             }
             if (buffer[0] == 1)
             {

@@ -128,6 +128,8 @@ namespace Norremex.Communication
                 }
             }
 
+            queryCollection.Dispose();
+            searcher.Dispose();
             serialPorts.Sort();
             return serialPorts.ToArray();
         }
@@ -255,8 +257,13 @@ namespace Norremex.Communication
                 try
                 {
                     // The packet is rebuilt on every try; a try after the first counts as a resend.
+                    // Bytes left of a bad or late reply are dropped, so they are not read as the
+                    // new reply.
                     if (count_send > 0)
+                    {
                         Global.Informations.OverWritePacketCount++;
+                        Comport.DiscardInBuffer();
+                    }
                     SendPacket sendPacket = new SendPacket(command, tData, offset, count);
                     Log.ToConsole(LogMsgType.Outgoing, "傳送 " + command + " >> " + sendPacket);
                     

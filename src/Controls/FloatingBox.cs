@@ -43,7 +43,7 @@ namespace Norremex.Controls
             btnClose.Name = "btnClose";
             btnClose.SetValue(FrameworkElement.HorizontalAlignmentProperty, HorizontalAlignment.Right);
             // Places the close button 10 units in from the border's top-right corner.
-            btnClose.SetValue(MarginProperty, new Thickness(0, 10, 10, 0));
+            btnClose.SetValue(FrameworkElement.MarginProperty, new Thickness(0, 10, 10, 0));
             btnClose.SetValue(BorderThicknessProperty, new Thickness(0));
             btnClose.SetValue(ContentProperty, "×");
             btnClose.SetBinding(WidthProperty, new Binding("CloseWidth") { Source = this, Mode = BindingMode.OneWay });
@@ -56,7 +56,7 @@ namespace Norremex.Controls
             FrameworkElementFactory presenter = new FrameworkElementFactory(typeof(ContentPresenter));
             // Kept out of keyboard focus so Tab goes straight to the content.
             presenter.SetValue(FocusableProperty, false);
-            presenter.SetBinding(MarginProperty, new Binding("Padding") { Source = this, Mode = BindingMode.OneWay });
+            presenter.SetBinding(FrameworkElement.MarginProperty, new Binding("Padding") { Source = this, Mode = BindingMode.OneWay });
 
             FrameworkElementFactory stackpanel = new FrameworkElementFactory(typeof(StackPanel));
             stackpanel.AppendChild(btnClose);
@@ -66,7 +66,7 @@ namespace Norremex.Controls
             // Fixed to Arrow so the panel area does not show the cursor set on the control for the
             // backdrop.
             border.SetValue(CursorProperty, Cursors.Arrow);
-            border.SetBinding(MarginProperty, new Binding("Margin") { Source = this, Mode = BindingMode.OneWay });
+            border.SetBinding(FrameworkElement.MarginProperty, new Binding("Margin") { Source = this, Mode = BindingMode.OneWay });
             border.SetBinding(Border.BackgroundProperty, new Binding("Background") { Source = this, Mode = BindingMode.OneWay });
             border.SetBinding(FrameworkElement.HorizontalAlignmentProperty, new Binding("HorizontalAlignment") { Source = this, Mode = BindingMode.OneWay });
             border.SetBinding(FrameworkElement.VerticalAlignmentProperty, new Binding("VerticalAlignment") { Source = this, Mode = BindingMode.OneWay });
@@ -116,6 +116,17 @@ namespace Norremex.Controls
         {
             get { return (VerticalAlignment)GetValue(VerticalAlignmentProperty); }
             set { SetValue(VerticalAlignmentProperty, value); }
+        }
+
+        /// <summary>
+        /// Hides the inherited Margin in the same way, so it places the border and the backdrop
+        /// still fills the host.
+        /// </summary>
+        public static readonly DependencyProperty MarginProperty = DependencyProperty.Register("Margin", typeof(Thickness), typeof(FloatingBox));
+        public Thickness Margin
+        {
+            get { return (Thickness)GetValue(MarginProperty); }
+            set { SetValue(MarginProperty, value); }
         }
 
         public static readonly DependencyProperty CloseWidthProperty = DependencyProperty.Register("CloseWidth", typeof(double), typeof(FloatingBox), new PropertyMetadata(24d));

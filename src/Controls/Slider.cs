@@ -28,8 +28,7 @@ namespace Norremex.Controls
 
 
         // Dependency Properties
-        public static readonly DependencyProperty IsEnabledProperty =
-            DependencyProperty.Register("IsEnabled", typeof(bool), typeof(Slider), new PropertyMetadata(true));
+        public static readonly DependencyProperty IsEnabledProperty = UIElement.IsEnabledProperty;
 
         public static readonly DependencyProperty ValueBrushProperty =
             DependencyProperty.Register("ValueBrush", typeof(Brush), typeof(Slider));
@@ -122,8 +121,8 @@ namespace Norremex.Controls
         // 元件是否啟用之屬性
         public bool IsEnabled
         {
-            // This property hides UIElement.IsEnabled. Code that holds the control as a base type
-            // reads the inherited property instead.
+            // This property hides UIElement.IsEnabled but keeps its value, so markup, code and
+            // the base type all set and read the one enable state.
             get { return (bool)GetValue(IsEnabledProperty); }
             set { SetValue(IsEnabledProperty, value); }
         }

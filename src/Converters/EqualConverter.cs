@@ -225,9 +225,9 @@ namespace Norremex.Converters
 
             else
             {
-                // A null value matches none of the type checks and reaches this line, where
-                // calling Equals throws NullReferenceException.
-                if (!value.Equals(VisibleObjectValue))
+                // A null value matches none of the type checks and reaches this line; it equals
+                // only a null VisibleObjectValue.
+                if (!Equals(value, VisibleObjectValue))
                     return FalseFor;
                 else
                     return TrueFor;
@@ -248,9 +248,9 @@ namespace Norremex.Converters
             // For example, an int of 5 gives 5 or 4.
             if (targetType.Equals(typeof(byte)))
             {
-                // byte minus 1 is computed as int. With the default 1, the non-matching result is
-                // therefore a boxed int 0, not a byte.
-                return (TrueFor.Equals(value)) ? VisibleByteValue : VisibleByteValue - 1;
+                // byte minus 1 is computed as int, so it is cast back: with the default 1, the
+                // non-matching result is a byte 0.
+                return (TrueFor.Equals(value)) ? VisibleByteValue : (byte)(VisibleByteValue - 1);
             }
             else if (targetType.Equals(typeof(int)))
             {

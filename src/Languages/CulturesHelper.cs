@@ -185,11 +185,16 @@ namespace Norremex.Languages
                     XmlDocument xmlDoc = new XmlDocument();
                     // The document's DTD or external entities are not fetched while loading.
                     xmlDoc.XmlResolver = null;
-                    xmlDoc.Load(stream);
+                    try
+                    {
+                        xmlDoc.Load(stream);
+                    }
+                    finally
+                    {
+                        // Dispose of stream, also when the XML does not load
+                        stream.Dispose();
+                    }
                     LanguageProvider.Document = xmlDoc;
-
-                    // Dispose of stream
-                    stream.Dispose();
                     // The setting is saved only after the XML loaded, so a failed load keeps the
                     // previous choice.
                     Norremex.Jupiter.JH2.Properties.Settings.Default.DefaultLanguage = langInfo.Name;

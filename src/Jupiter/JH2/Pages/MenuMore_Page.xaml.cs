@@ -87,6 +87,11 @@ namespace Norremex.Jupiter.JH2.Pages
         //GyroCalibration
         private void GyroCalibrationButton_Click(object sender, RoutedEventArgs e)
         {
+            // With no link to the device the click does nothing and shows no message.
+            if (Global.commProcess == null || !Global.Config.OnConnected)
+            {
+                return;
+            }
             string msg = Global.xmlDocument.Document.SelectSingleNode("/Lang/More/GyroCalibration/Manual/Confirm/Message").InnerText;
             MessageBoxResult dr = MessageBox.Show(msg, "", MessageBoxButton.OKCancel, MessageBoxImage.Information);
             // With OKCancel, closing the box also returns Cancel, so only OK starts calibration.
@@ -118,7 +123,8 @@ namespace Norremex.Jupiter.JH2.Pages
             }
             string msg = "";
             string btn = "";
-            if (Global.commProcess.SetPassword(value) == true)
+            // With no link to the device, the failure message is shown.
+            if (Global.commProcess != null && Global.commProcess.SetPassword(value) == true)
             {
                 msg = Global.xmlDocument.Document.SelectSingleNode("/Lang/More/ResetBTPW/Successed/Message").InnerText;
                 btn = Global.xmlDocument.Document.SelectSingleNode("/Lang/More/ResetBTPW/Successed/Button").InnerText;

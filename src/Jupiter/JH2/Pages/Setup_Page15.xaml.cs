@@ -59,6 +59,8 @@ namespace Norremex.Jupiter.JH2.Pages
 
         private void btnBasicReset_Click(object sender, RoutedEventArgs e)
         {
+            // With no link to the device the click does nothing and shows no message.
+            if (Global.commProcess == null || !Global.Config.OnConnected) { return; }
             string message = Global.xmlDocument.Document.SelectSingleNode("/Lang/Setup_15/Basic/Reset/Confirm/Message").InnerText;
             MessageBoxResult result = MessageBox.Show(message, "", MessageBoxButton.YesNo, MessageBoxImage.Asterisk);
             // Only an explicit No aborts the reset; the dialog offers no Cancel.
@@ -102,6 +104,8 @@ namespace Norremex.Jupiter.JH2.Pages
 
         private void btnAttitudeReset_Click(object sender, RoutedEventArgs e)
         {
+            // With no link to the device the click does nothing and shows no message.
+            if (Global.commProcess == null || !Global.Config.OnConnected) { return; }
             string message = Global.xmlDocument.Document.SelectSingleNode("/Lang/Setup_15/Attitude/Reset/Confirm/Message").InnerText;
             MessageBoxResult result = MessageBox.Show(message, "", MessageBoxButton.YesNo, MessageBoxImage.Asterisk);
             if (result == MessageBoxResult.No)

@@ -54,6 +54,8 @@ namespace Norremex.Jupiter.JH2.Pages {
         }
 
         private void btnJETIChMapping_Click(object sender, RoutedEventArgs e) {
+            // As with binding, the click does nothing without a link to the device.
+            if (Global.commProcess == null || !Global.Config.OnConnected) { return; }
             string message = Global.xmlDocument.Document.SelectSingleNode("/Lang/Setup_1/JETIChMapping/Confirm/Message").InnerText;
             var result = MessageBox.Show(message, "", MessageBoxButton.OKCancel, MessageBoxImage.Asterisk);
             // In WPF, closing an OKCancel box without choosing also returns Cancel, so it aborts

@@ -770,6 +770,15 @@ namespace Norremex.Jupiter.JH2.Struct
                 if (pro != null)
                     pro.Clear();
             }
+            foreach (RadioProperty pro in radioCalibrates)
+            {
+                if (pro != null)
+                    pro.Clear();
+            }
+            foreach (SensorErrorInfo info in sensorErrorInfo)
+            {
+                info.Clear();
+            }
             flightInfo.Clear();
             sensorRawData.Clear();
 

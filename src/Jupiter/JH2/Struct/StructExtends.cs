@@ -343,9 +343,7 @@ namespace Norremex.Jupiter.JH2.Struct {
 
         public double UIValue {
             get { 
-                // Raw 0 always shows 0.0 whatever the offset. With offset 5 and zoom 2, raw 0
-                // shows 0.0 but raw 1 shows -2.0.
-                if (value == 0) return 0.0;
+                // With offset 5 and zoom 2, raw 0 shows -2.5 and raw 1 shows -2.0.
                 return (double)(value - offset) / zoom;
             }
         }
@@ -368,7 +366,7 @@ namespace Norremex.Jupiter.JH2.Struct {
         /// <summary>
         /// Compares only Value and ignores range, default and scaling. A null argument gives false.
         /// </summary>
-        public bool Equals(Property p) {
+        public bool Equals(RadioProperty p) {
             if (p == null) return false;
             return this.Value.Equals(p.Value);
         }
