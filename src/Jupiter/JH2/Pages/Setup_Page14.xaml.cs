@@ -9,7 +9,7 @@ using Norremex.Converters;
 
 namespace Norremex.Jupiter.JH2.Pages {
     /// <summary>
-    /// Page14.xaml 的交互逻辑
+    /// Setup_Page14.xaml 的交互逻辑
     /// </summary>
     public partial class Setup_Page14 : INFPage {
         public Setup_Page14() {

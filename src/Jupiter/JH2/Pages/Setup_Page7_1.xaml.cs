@@ -3,7 +3,7 @@ using Norremex.Controls;
 
 namespace Norremex.Jupiter.JH2.Pages {
     /// <summary>
-    /// Page71.xaml 的交互逻辑
+    /// Setup_Page7_1.xaml 的交互逻辑
     /// </summary>
     public partial class Setup_Page7_1 : INFPage {
         public Setup_Page7_1() {

@@ -10,7 +10,7 @@ using Norremex.Jupiter.JH2.Struct;
 namespace Norremex.Jupiter.JH2.Pages
 {
     /// <summary>
-    /// Page8.xaml 的互動邏輯
+    /// Setup_Page8.xaml 的互動邏輯
     /// </summary>
     public partial class Setup_Page8 : INFPage
     {

@@ -9,7 +9,7 @@ using Norremex.Jupiter.JH2.Struct;
 namespace Norremex.Jupiter.JH2.Pages
 {
     /// <summary>
-    /// Page3.xaml 的互動邏輯
+    /// Setup_Page3.xaml 的互動邏輯
     /// </summary>
     public partial class Setup_Page3 : INFPage
     {
