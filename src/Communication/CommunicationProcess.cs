@@ -211,13 +211,13 @@ namespace Norremex.Communication
 
         public bool AskBluetoothMAC()
         {
-            byte[] sendData = comm.CMD(Command.AskBluetoothMAC, new byte[0]);
-            if ((sendData == null) || (sendData.Length != 6))
+            byte[] reply = comm.CMD(Command.AskBluetoothMAC, new byte[0]);
+            if ((reply == null) || (reply.Length != 6))
             {
                 return false;
             }
             // Byte order is reversed, so MacAddress[0] is the last byte received.
-            Global.Informations.MacAddress = new byte[] { sendData[5], sendData[4], sendData[3], sendData[2], sendData[1], sendData[0] };
+            Global.Informations.MacAddress = new byte[] { reply[5], reply[4], reply[3], reply[2], reply[1], reply[0] };
             return true;
         }
 
@@ -244,17 +244,17 @@ namespace Norremex.Communication
         /// </summary>
         public bool SendBinary(byte[] tdata, int offset, int count)
         {
-            byte[] tData = comm.CMD(Command.SendBinary, tdata, offset, count);
-            if (tData == null)
+            byte[] reply = comm.CMD(Command.SendBinary, tdata, offset, count);
+            if (reply == null)
             {
                 return false;
             }
-            if (tData.Length != 1)
+            if (reply.Length != 1)
             {
-                Log.ToConsole(LogMsgType.Error, TAG + ".SendBinary, Return Data Length Failed : " + tData.Length);
+                Log.ToConsole(LogMsgType.Error, TAG + ".SendBinary, Return Data Length Failed : " + reply.Length);
                 return false;
             }
-            if (tData[0] == 1)
+            if (reply[0] == 1)
             {
                 return true;
             }
@@ -307,12 +307,12 @@ namespace Norremex.Communication
 
         public bool? sendCustomFailSafe()
         {
-            byte[] sendData = comm.CMD(Command.CustomFailSafe, new byte[0]);
-            if ((sendData == null) || (sendData.Length != 1))
+            byte[] reply = comm.CMD(Command.CustomFailSafe, new byte[0]);
+            if ((reply == null) || (reply.Length != 1))
             {
                 return null;
             }
-            if (sendData[0] == 1)
+            if (reply[0] == 1)
             {
                 return true;
             }
@@ -380,12 +380,12 @@ namespace Norremex.Communication
         public bool SendGyroCalibrate(Calibrate calibrate)
         {
             byte[] tData = new byte[] { (byte) calibrate };
-            byte[] buffer2 = comm.CMD(Command.CalibrateGyro, tData);
-            if ((buffer2 == null) || (buffer2.Length != 1))
+            byte[] reply = comm.CMD(Command.CalibrateGyro, tData);
+            if ((reply == null) || (reply.Length != 1))
             {
                 return false;
             }
-            if (buffer2[0] == 1)
+            if (reply[0] == 1)
             {
                 return true;
             }
@@ -397,12 +397,12 @@ namespace Norremex.Communication
         {
             // Two bytes: test state, then motor number.
             byte[] tData = new byte[] { (byte) motorTestState, motorNo };
-            byte[] buffer2 = comm.CMD(Command.TestMotor, tData);
-            if ((buffer2 == null) || (buffer2.Length != 1))
+            byte[] reply = comm.CMD(Command.TestMotor, tData);
+            if ((reply == null) || (reply.Length != 1))
             {
                 return false;
             }
-            if (buffer2[0] == 1)
+            if (reply[0] == 1)
             {
                 return true;
             }
@@ -413,12 +413,12 @@ namespace Norremex.Communication
         public bool SendRadioCalibrate(Calibrate CalibrateState)
         {
             byte[] tData = new byte[] { (byte) CalibrateState };
-            byte[] buffer2 = comm.CMD(Command.Calibrate, tData);
-            if ((buffer2 == null) || (buffer2.Length != 1))
+            byte[] reply = comm.CMD(Command.Calibrate, tData);
+            if ((reply == null) || (reply.Length != 1))
             {
                 return false;
             }
-            if (buffer2[0] == 1)
+            if (reply[0] == 1)
             {
                 return true;
             }
@@ -432,12 +432,12 @@ namespace Norremex.Communication
         public bool? SendReset(BootState bootState)
         {
             byte[] tData = new byte[] { (byte) bootState };
-            byte[] buffer2 = comm.CMD(Command.Reset, tData);
-            if ((buffer2 == null) || (buffer2.Length != 1))
+            byte[] reply = comm.CMD(Command.Reset, tData);
+            if ((reply == null) || (reply.Length != 1))
             {
                 return null;
             }
-            if (buffer2[0] == 1)
+            if (reply[0] == 1)
             {
                 comm.Close();
                 return true;
@@ -449,12 +449,12 @@ namespace Norremex.Communication
         public bool SendVoltageCalibrate(float voltage)
         {
             byte[] tData = Converter.FloatArrayToByteArray(new float[] { voltage });
-            byte[] buffer2 = comm.CMD(Command.CalibrateVoltage, tData);
-            if ((buffer2 == null) || (buffer2.Length != 1))
+            byte[] reply = comm.CMD(Command.CalibrateVoltage, tData);
+            if ((reply == null) || (reply.Length != 1))
             {
                 return false;
             }
-            if (buffer2[0] == 1)
+            if (reply[0] == 1)
             {
                 return true;
             }
@@ -490,12 +490,12 @@ namespace Norremex.Communication
         public bool? SetPassword(int password)
         {
             byte[] tData = BitConverter.GetBytes(password);
-            byte[] buffer2 = comm.CMD(Command.Password, tData);
-            if ((buffer2 == null) || (buffer2.Length != 1))
+            byte[] reply = comm.CMD(Command.Password, tData);
+            if ((reply == null) || (reply.Length != 1))
             {
                 return null;
             }
-            if (buffer2[0] == 1)
+            if (reply[0] == 1)
             {
                 return true;
             }
@@ -506,12 +506,12 @@ namespace Norremex.Communication
         public bool? CheckPassword(int password)
         {
             byte[] tData = BitConverter.GetBytes(password);
-            byte[] buffer2 = comm.CMD(Command.PasswordCheck, tData);
-            if ((buffer2 == null) || (buffer2.Length != 1))
+            byte[] reply = comm.CMD(Command.PasswordCheck, tData);
+            if ((reply == null) || (reply.Length != 1))
             {
                 return null;
             }
-            if (buffer2[0] == 1)
+            if (reply[0] == 1)
             {
                 return true;
             }
