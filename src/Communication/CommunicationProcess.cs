@@ -167,8 +167,8 @@ namespace Norremex.Communication
         {
             byte[] tData = comm.CMD(Command.AskSensorErrorInfo, new byte[0]);
             // Two bytes per entry, so the reply must be exactly SensorErrorInfoLength * 2 bytes.
-            int num = Global.Informations.SensorErrorInfoLength * 2;
-            if ((tData == null) || (tData.Length != num))
+            int expectedLength = Global.Informations.SensorErrorInfoLength * 2;
+            if ((tData == null) || (tData.Length != expectedLength))
             {
                 Log.ToConsole(LogMsgType.Error, TAG + ".AskSensorErrorInfo, Failed for Ask Sensor Error Info");
                 return false;
@@ -335,30 +335,30 @@ namespace Norremex.Communication
         /// </summary>
         public bool? SendFactoryReset(byte paramFlag)
         {
-            bool? nullable = true;
-            if ((nullable.GetValueOrDefault() == true) && nullable.HasValue)
+            bool? result = true;
+            if ((result.GetValueOrDefault() == true) && result.HasValue)
             {
                 if ((paramFlag & 1) == 1)
                 {
-                    nullable = this.SendFactoryReset(ParamType.Gain);
+                    result = this.SendFactoryReset(ParamType.Gain);
                 }
-                if ((nullable.GetValueOrDefault() == true) && nullable.HasValue)
+                if ((result.GetValueOrDefault() == true) && result.HasValue)
                 {
                     if ((paramFlag & 2) == 2)
                     {
-                        nullable = this.SendFactoryReset(ParamType.Rate);
+                        result = this.SendFactoryReset(ParamType.Rate);
                     }
-                    if ((nullable.GetValueOrDefault() == true) && nullable.HasValue)
+                    if ((result.GetValueOrDefault() == true) && result.HasValue)
                     {
                         if ((paramFlag & 4) == 4)
                         {
-                            nullable = this.SendFactoryReset(ParamType.Surface);
+                            result = this.SendFactoryReset(ParamType.Surface);
                         }
-                        return nullable;
+                        return result;
                     }
                 }
             }
-            return nullable;
+            return result;
         }
 
         public bool? SendFactoryReset(ParamType type)
