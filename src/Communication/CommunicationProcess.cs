@@ -336,19 +336,19 @@ namespace Norremex.Communication
         public bool? SendFactoryReset(byte paramFlag)
         {
             bool? result = true;
-            if ((result.GetValueOrDefault() == true) && result.HasValue)
+            if (result == true)
             {
                 if ((paramFlag & 1) == 1)
                 {
                     result = this.SendFactoryReset(ParamType.Gain);
                 }
-                if ((result.GetValueOrDefault() == true) && result.HasValue)
+                if (result == true)
                 {
                     if ((paramFlag & 2) == 2)
                     {
                         result = this.SendFactoryReset(ParamType.Rate);
                     }
-                    if ((result.GetValueOrDefault() == true) && result.HasValue)
+                    if (result == true)
                     {
                         if ((paramFlag & 4) == 4)
                         {
