@@ -39,7 +39,7 @@ namespace Norremex.Communication
                 return false;
             }
             short[] shortArray = Converter.ByteArrayToShortArray(tData);
-            if (shortArray.Length != Global.Informations.ParamLength[(int) (byte) type])
+            if (shortArray.Length != Global.Informations.ParamLength[(int) type])
             {
                 Log.ToConsole(LogMsgType.Error, TAG + ".AskAllParamData, Return Data Length Failed : " + tData.Length);
                 return false;
