@@ -102,7 +102,6 @@ namespace Norremex.Communication
             {
                 return null;
             }
-            Converter.ByteArrayToIntArray(d);
             if (Global.Informations.FlightInfo.parse(d))
             {
                 return true;
@@ -187,7 +186,6 @@ namespace Norremex.Communication
             {
                 return null;
             }
-            Converter.ByteArrayToIntArray(d);
             if (Global.Informations.SensorRawData.parse(d))
             {
                 return true;
