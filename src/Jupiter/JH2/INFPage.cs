@@ -42,16 +42,16 @@ namespace Norremex.Jupiter.JH2
         /// <summary>
         /// Unlike WriteSimple, this sends without checking OnConnected.
         /// </summary>
-        protected bool DirectSendData(Param data, ParamType type = ParamType.HeliParam)
+        protected bool DirectSendData(Param param, ParamType type = ParamType.HeliParam)
         {
             Log.ToConsole(LogMsgType.Outgoing, "單向寄送 ParamData");
-            return Global.commProcess.NotAckChg(type, data);
+            return Global.commProcess.NotAckChg(type, param);
         }
 
-        protected bool DirectSendData(ParamType data)
+        protected bool DirectSendData(ParamType type)
         {
             Log.ToConsole(LogMsgType.Outgoing, "單向寄送 MixerData");
-            return Global.commProcess.NotAckChg(data);
+            return Global.commProcess.NotAckChg(type);
         }
 
         protected void GotFocusToWrite(object sender, RoutedEventArgs e)
@@ -63,20 +63,20 @@ namespace Norremex.Jupiter.JH2
         /// Returns false without sending when not connected, so false can mean either offline or a
         /// failed write.
         /// </summary>
-        protected bool WriteSimple(Param data)
+        protected bool WriteSimple(Param param)
         {
             if (!Global.Config.OnConnected)
                 return false;
 
-            return Global.commProcess.UpdateParamData(ParamType.HeliParam, data);
+            return Global.commProcess.UpdateParamData(ParamType.HeliParam, param);
         }
 
-        protected bool WriteSimple(ParamType data)
+        protected bool WriteSimple(ParamType type)
         {
             if (!Global.Config.OnConnected)
                 return false;
 
-            return Global.commProcess.UpdateAllParamData(data);
+            return Global.commProcess.UpdateAllParamData(type);
         }
         #endregion
 
