@@ -9,11 +9,11 @@ namespace Norremex.Jupiter.JH2.Struct
     /// </summary>
     public class Property : INotifyPropertyChanged
     {
-        private PropertyChangedEventHandler h;
+        private PropertyChangedEventHandler propertyChanged;
         public event PropertyChangedEventHandler PropertyChanged
         {
-            add { h += value; }
-            remove { h -= value; }
+            add { propertyChanged += value; }
+            remove { propertyChanged -= value; }
         }
 
         private Int16 value;
@@ -47,10 +47,10 @@ namespace Norremex.Jupiter.JH2.Struct
                 // There is no equality check, so every assignment raises both notifications.
                 this.value = value;
 
-                if (h != null)
+                if (propertyChanged != null)
                 {
-                    h(this, new PropertyChangedEventArgs("Value"));
-                    h(this, new PropertyChangedEventArgs("UIValue"));
+                    propertyChanged(this, new PropertyChangedEventArgs("Value"));
+                    propertyChanged(this, new PropertyChangedEventArgs("UIValue"));
                 }
             }
         }
@@ -66,10 +66,10 @@ namespace Norremex.Jupiter.JH2.Struct
                 // a UIValue of 12.34 stores 123.
                 this.value = (Int16)(value * zoom + offset);
 
-                if (h != null) 
+                if (propertyChanged != null) 
                 {
-                    h(this, new PropertyChangedEventArgs("Value"));
-                    h(this, new PropertyChangedEventArgs("UIValue"));
+                    propertyChanged(this, new PropertyChangedEventArgs("Value"));
+                    propertyChanged(this, new PropertyChangedEventArgs("UIValue"));
                 }
             }
         }
