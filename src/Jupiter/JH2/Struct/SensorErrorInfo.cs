@@ -97,21 +97,21 @@ namespace Norremex.Jupiter.JH2.Struct
 			}
 		}
 
-		public void Parse(short tmp)
+		public void Parse(short statusWord)
 		{
 			// Bits 0 to 6 fill the first seven flags, bit 7 is not read, bits 8 to 11 fill the
 			// rest. Example: 0x0205 sets MPUSeries, MS5607 and IMU1.
-			this.mMPUSeries = (tmp & 0x0001) == 0x0001;
-			this.mHMC5883L = (tmp & 0x0002) == 0x0002;
-			this.mMS5607 = (tmp & 0x0004) == 0x0004;
-			this.mUblox = (tmp & 0x0008) == 0x0008;
-			this.mSST26VF064B = (tmp & 0x0010) == 0x0010;
-			this.mUIParameterError = (tmp & 0x0020) == 0x0020;
-			this.mAttitude = (tmp & 0x0040) == 0x0040;
-			this.mVersionError = (tmp & 0x0100) == 0x0100;
-			this.mIMU1 = (tmp & 0x0200) == 0x0200;
-			this.mIMU2 = (tmp & 0x0400) == 0x0400;
-			this.mIMU3 = (tmp & 0x0800) == 0x0800;
+			this.mMPUSeries = (statusWord & 0x0001) == 0x0001;
+			this.mHMC5883L = (statusWord & 0x0002) == 0x0002;
+			this.mMS5607 = (statusWord & 0x0004) == 0x0004;
+			this.mUblox = (statusWord & 0x0008) == 0x0008;
+			this.mSST26VF064B = (statusWord & 0x0010) == 0x0010;
+			this.mUIParameterError = (statusWord & 0x0020) == 0x0020;
+			this.mAttitude = (statusWord & 0x0040) == 0x0040;
+			this.mVersionError = (statusWord & 0x0100) == 0x0100;
+			this.mIMU1 = (statusWord & 0x0200) == 0x0200;
+			this.mIMU2 = (statusWord & 0x0400) == 0x0400;
+			this.mIMU3 = (statusWord & 0x0800) == 0x0800;
 			
 			// A null property name tells bindings that every property changed, so one event covers
 			// all eleven flags.
