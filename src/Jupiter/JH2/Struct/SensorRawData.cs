@@ -58,15 +58,15 @@ namespace Norremex.Jupiter.JH2.Struct
 
         static SensorRawData()
         {
-            int i = 0;
+            int size = 0;
             Type t = typeof(SensorRawData);
             foreach (FieldOrder order in Enum.GetValues(typeof(FieldOrder)))
             {
                 var info = t.GetField(order.ToString(), BindingFlags.Instance | BindingFlags.NonPublic);
                 Type type = info.FieldType;
-                i += Marshal.SizeOf(type);
+                size += Marshal.SizeOf(type);
             }
-            FieldSize = i;
+            FieldSize = size;
         }
 
         /// <summary>

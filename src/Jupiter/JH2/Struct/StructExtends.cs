@@ -189,8 +189,8 @@ namespace Norremex.Jupiter.JH2.Struct {
 
             Type t = typeof(FlightInfo);
             foreach (FlightInfo.FieldOrder fo in Enum.GetValues(typeof(FlightInfo.FieldOrder))) {
-                System.Reflection.FieldInfo s = t.GetField(fo.ToString(), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                Type fieldType = s.FieldType;
+                System.Reflection.FieldInfo fieldInfo = t.GetField(fo.ToString(), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                Type fieldType = fieldInfo.FieldType;
                 size += System.Runtime.InteropServices.Marshal.SizeOf(fieldType);
             }
 
@@ -202,10 +202,10 @@ namespace Norremex.Jupiter.JH2.Struct {
         /// field throws instead, and an empty array yields an instance left at its defaults.
         /// </summary>
         public static FlightInfo Create(byte[] data) {
-            FlightInfo g = new FlightInfo();
+            FlightInfo info = new FlightInfo();
 
-            if (g.parse(data)) {
-                return g;
+            if (info.parse(data)) {
+                return info;
             }
 
             return null;
@@ -219,26 +219,26 @@ namespace Norremex.Jupiter.JH2.Struct {
             int pos = 0;
             Type t = GetType();
             foreach (FlightInfo.FieldOrder fo in Enum.GetValues(typeof(FlightInfo.FieldOrder))) {
-                System.Reflection.FieldInfo s = t.GetField(fo.ToString(), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                Type fieldType = s.FieldType;
+                System.Reflection.FieldInfo fieldInfo = t.GetField(fo.ToString(), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                Type fieldType = fieldInfo.FieldType;
                 // A buffer ending on a field boundary stops here and returns true, leaving later
                 // fields unchanged. One ending inside a field throws from BitConverter, and extra
                 // trailing bytes are ignored.
                 if (pos == data.Length) return true;
                 if (fieldType.Equals(typeof(Int32))) {
-                    s.SetValue(this, BitConverter.ToInt32(data, pos));
+                    fieldInfo.SetValue(this, BitConverter.ToInt32(data, pos));
                     pos += sizeof(Int32);
                 } else if (fieldType.Equals(typeof(UInt32))) {
-                    s.SetValue(this, BitConverter.ToUInt32(data, pos));
+                    fieldInfo.SetValue(this, BitConverter.ToUInt32(data, pos));
                     pos += sizeof(UInt32);
                 } else if (fieldType.Equals(typeof(Int16))) {
-                    s.SetValue(this, BitConverter.ToInt16(data, pos));
+                    fieldInfo.SetValue(this, BitConverter.ToInt16(data, pos));
                     pos += sizeof(Int16);
                 } else if (fieldType.Equals(typeof(UInt16))) {
-                    s.SetValue(this, BitConverter.ToUInt16(data, pos));
+                    fieldInfo.SetValue(this, BitConverter.ToUInt16(data, pos));
                     pos += sizeof(UInt16);
                 } else if (fieldType.Equals(typeof(Byte))) {
-                    s.SetValue(this, data[pos]);
+                    fieldInfo.SetValue(this, data[pos]);
                     pos += 1;
                 } else {
                     // Fields read before this point stay overwritten, and no change event is
