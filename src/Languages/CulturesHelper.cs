@@ -165,7 +165,7 @@ namespace Norremex.Languages
                 {
 
                     Stream stream;
-                    if ((int)_supportedLanguages[langInfo] == (int)LanguageType.Built_in)
+                    if (_supportedLanguages[langInfo] == LanguageType.Built_in)
                     {
                         //內建語系的XML，在執行階段以Resource方式打入
                         string uriString = string.Format("{0}\\{1}.{2}.xml", _languageFolder, _resourcePrefix, langInfo.Name);

@@ -344,7 +344,7 @@ namespace Norremex.Jupiter.JH2.Struct {
         public double UIValue {
             get { 
                 // With offset 5 and zoom 2, raw 0 shows -2.5 and raw 1 shows -2.0.
-                return (double)(value - offset) / zoom;
+                return (value - offset) / zoom;
             }
         }
 
