@@ -491,8 +491,6 @@ namespace Norremex.Jupiter.JH2.Struct
             radios[(int)Radio.R14] = new RadioProperty(-400, 400, 0, 4, 0);
             radios[(int)Radio.R15] = new RadioProperty(-400, 400, 0, 4, 0);
             radios[(int)Radio.R16] = new RadioProperty(-400, 400, 0, 4, 0);
-            radios[(int)Radio.R15] = new RadioProperty(-400, 400, 0, 4, 0);
-            radios[(int)Radio.R16] = new RadioProperty(-400, 400, 0, 4, 0);
             radios[(int)Radio.R17] = new RadioProperty(-400, 400, 0, 4, 0);
             radios[(int)Radio.R18] = new RadioProperty(-400, 400, 0, 4, 0);
             radios[(int)Radio.R19] = new RadioProperty(0, 200, 0, 1, 0);
