@@ -138,7 +138,7 @@ namespace Norremex.Jupiter.JH2.Struct
         
         public void Clear()
         {
-            this.parse(new byte[FlightInfo.FieldSize]);
+            this.parse(new byte[FieldSize]);
         }
 
         public override string ToString()
