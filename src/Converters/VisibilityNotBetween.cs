@@ -17,11 +17,11 @@ namespace Norremex.Converters
             if (!(values[0] is double && values[1] is double && values[2] is double))
                 return Visibility.Collapsed;
 
-            double a1 = (double)values[0];
-            double a2 = (double)values[1];
-            double a3 = (double)values[2];
+            double value = (double)values[0];
+            double min = (double)values[1];
+            double max = (double)values[2];
 
-            if (a1 < a2 || a1 > a3)
+            if (value < min || value > max)
                 return Visibility.Visible;
 
             return Visibility.Hidden;
