@@ -41,23 +41,23 @@ namespace Norremex.Converters
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            int num = -1;
+            int index = -1;
             for (int i = 0; i < this.Item.Length; i++)
             {
                 if (this.Item[i].Equals(value))
                 {
-                    num = i;
+                    index = i;
                 }
             }
             if (targetType.Equals(typeof(float)))
             {
-                return (float) num;
+                return (float) index;
             }
             if (targetType.Equals(typeof(double)))
             {
-                return (double) num;
+                return (double) index;
             }
-            return num;
+            return index;
         }
     }
 }
