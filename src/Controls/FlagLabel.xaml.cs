@@ -124,8 +124,8 @@ namespace Norremex.Controls
                     return false;
                 }
 
-                int dir = (int)values[3];
-                if (dir == 0)
+                int mode = (int)values[3];
+                if (mode == 0)
                     return ((double)values[0] >= (double)values[1] && (double)values[0] < (double)values[2]);
                 else
                     return ((double)values[0] > (double)values[1] && (double)values[0] <= (double)values[2]);
