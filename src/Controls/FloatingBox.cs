@@ -29,7 +29,7 @@ namespace Norremex.Controls
             btnMask.SetValue(FrameworkElement.HorizontalAlignmentProperty, HorizontalAlignment.Stretch);
             btnMask.SetValue(FrameworkElement.VerticalAlignmentProperty, VerticalAlignment.Stretch);
             btnMask.SetValue(BorderThicknessProperty, new Thickness(0));
-            // The backdrop shows the control's Cursor. trigger1 replaces it with Arrow when
+            // The backdrop shows the control's Cursor. maskTrigger replaces it with Arrow when
             // clicking the backdrop does nothing.
             btnMask.SetBinding(CursorProperty, new Binding("Cursor") { Source = this, Mode = BindingMode.OneWay });
             btnMask.SetBinding(BackgroundProperty, new Binding("Mask") { Source = this, Mode = BindingMode.OneWay });
@@ -81,17 +81,17 @@ namespace Norremex.Controls
             grid.AppendChild(btnMask);
             grid.AppendChild(border);
 
-            Trigger trigger1 = new Trigger() { Property = IsMaskClickCloseProperty, Value = false };
-            trigger1.Setters.Add(new Setter(CursorProperty, Cursors.Arrow, "btnMask"));
+            Trigger maskTrigger = new Trigger() { Property = IsMaskClickCloseProperty, Value = false };
+            maskTrigger.Setters.Add(new Setter(CursorProperty, Cursors.Arrow, "btnMask"));
 
-            Trigger trigger2 = new Trigger() { Property = ShowCloseButtonProperty, Value = false };
+            Trigger closeButtonTrigger = new Trigger() { Property = ShowCloseButtonProperty, Value = false };
             // Collapsed rather than hidden, so the StackPanel gives the space back and the content
             // moves up.
-            trigger2.Setters.Add(new Setter(VisibilityProperty, System.Windows.Visibility.Collapsed, "btnClose"));
+            closeButtonTrigger.Setters.Add(new Setter(VisibilityProperty, System.Windows.Visibility.Collapsed, "btnClose"));
 
             ControlTemplate template = new ControlTemplate(typeof(ContentControl)) { VisualTree = grid };
-            template.Triggers.Add(trigger1);
-            template.Triggers.Add(trigger2);
+            template.Triggers.Add(maskTrigger);
+            template.Triggers.Add(closeButtonTrigger);
             this.Template = template;
 
             // Start hidden and fully transparent so the first open fades in from 0.
