@@ -28,7 +28,7 @@ namespace Norremex.Converters
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
         {
-            return new object[] { false, (int)0, (int)0 };
+            return new object[] { false, 0, 0 };
         }
     }
 }
