@@ -17,7 +17,6 @@ namespace Norremex.Converters
             if (!(values[0] is float || values[0] is double) || !(values[1] is int))
                 return "";
 
-            double value = System.Convert.ToDouble(values[0]);
             int decimalPlaces = (int)values[1];
 
             // values is passed as the params array, so {0} is values[0]. Formatting uses the
