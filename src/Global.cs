@@ -155,29 +155,29 @@ namespace Norremex
             // payload.
             while (count + 4 < res.Length)
             {
-                bool isDataType = true;
+                bool isUnknownType = true;
                 // Every block type in the file must be among the requested types. One unknown type
                 // rejects the whole restore.
                 foreach (ParamType pt in types)
                 {
                     if (pt == (ParamType)res[count])
-                        isDataType = false;
+                        isUnknownType = false;
                 }
-                if (isDataType)
+                if (isUnknownType)
                     return FileRecoveryState.DataTypeFailed;
-                ParamType pt1 = (ParamType)res[count];
+                ParamType blockType = (ParamType)res[count];
                 int blockLength = BitConverter.ToInt32(res, count + 1);
                 // The block's last byte, at count + 4 + blockLength, must lie inside the payload.
                 if (count + 4 + blockLength >= res.Length)
                     return FileRecoveryState.FileFormatFailed;
                 byte[] datas = new byte[blockLength];
                 Array.Copy(res, count + 5, datas, 0, blockLength);
-                short[] valuess = Converter.ByteArrayToShortArray(datas);
+                short[] values = Converter.ByteArrayToShortArray(datas);
                 // The value count must equal the device's ParamLength for that type.
-                if (valuess.Length != Informations.ParamLength[(int)(byte)pt1])
+                if (values.Length != Informations.ParamLength[(int)(byte)blockType])
                     return FileRecoveryState.FileFormatFailed;
                 // A type appearing twice in the file makes Dictionary.Add throw ArgumentException.
-                temp.Add(pt1, valuess);
+                temp.Add(blockType, values);
                 // Skip 1 type byte, 4 length bytes and the block itself.
                 count = count + blockLength + 5;
             }
