@@ -174,7 +174,7 @@ namespace Norremex
                 Array.Copy(res, count + 5, datas, 0, blockLength);
                 short[] values = Converter.ByteArrayToShortArray(datas);
                 // The value count must equal the device's ParamLength for that type.
-                if (values.Length != Informations.ParamLength[(int)(byte)blockType])
+                if (values.Length != Informations.ParamLength[(int)blockType])
                     return FileRecoveryState.FileFormatFailed;
                 // A type appearing twice in the file makes Dictionary.Add throw ArgumentException.
                 temp.Add(blockType, values);
@@ -441,8 +441,8 @@ namespace Norremex
             setBinding(numericBox, NumericBox.ValueProperty, p, "UIValue");
             // Converting a double to decimal throws OverflowException for NaN, infinity or values
             // beyond decimal range.
-            numericBox.Minimum = (decimal)(double)p.UIMinValue;
-            numericBox.Maximum = (decimal)(double)p.UIMaxValue;
+            numericBox.Minimum = (decimal)p.UIMinValue;
+            numericBox.Maximum = (decimal)p.UIMaxValue;
         }
 #endregion
     }
