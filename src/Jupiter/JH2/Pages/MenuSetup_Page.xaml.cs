@@ -29,24 +29,24 @@ namespace Norremex.Jupiter.JH2.Pages
 
             
             // btnMenuSetup5 is enabled only at the Unity and Nitro positions.
-            object[] objs1 = new object[] { false, false, false, false };
-            objs1[Unity] = true;
-            objs1[Nitro] = true;
+            object[] enabledByMode = new object[] { false, false, false, false };
+            enabledByMode[Unity] = true;
+            enabledByMode[Nitro] = true;
 
             Global.setBinding(btnMenuSetup5, IsEnabledProperty,
                 Global.Informations.GetParamDataProperty(ParamType.Heli, Param.Governor_Mode),
                 "UIValue",
-                new SwitchConverter(objs1));
+                new SwitchConverter(enabledByMode));
 
-            // This array must stay in step with objs1. Disabled positions are dimmed to 0.25
-            // opacity and enabled ones get full opacity.
-            object[] objs2 = new object[] { 0.25, 0.25, 0.25, 0.25 };
-            objs2[Unity] = 1.00;
-            objs2[Nitro] = 1.00;
+            // This array must stay in step with enabledByMode. Disabled positions are dimmed to
+            // 0.25 opacity and enabled ones get full opacity.
+            object[] opacityByMode = new object[] { 0.25, 0.25, 0.25, 0.25 };
+            opacityByMode[Unity] = 1.00;
+            opacityByMode[Nitro] = 1.00;
             Global.setBinding(btnMenuSetup5, OpacityProperty,
                 Global.Informations.GetParamDataProperty(ParamType.Heli, Param.Governor_Mode),
                 "UIValue",
-                new SwitchConverter(objs2));
+                new SwitchConverter(opacityByMode));
 
         }
 
