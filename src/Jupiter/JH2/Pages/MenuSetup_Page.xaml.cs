@@ -12,15 +12,6 @@ namespace Norremex.Jupiter.JH2.Pages
     /// </summary>
     public partial class MenuSetup_Page : INFPage
     {
-        /// <summary>
-        /// These constants are positions in the arrays that are passed to SwitchConverter below.
-        /// </summary>
-        private const int Normal = 0;
-        private const int Unity = 1;
-        private const int Bell = 2;
-        private const int Nitro = 3;
-
-
         public MenuSetup_Page()
         {
             InitializeComponent();
@@ -28,10 +19,10 @@ namespace Norremex.Jupiter.JH2.Pages
             Global.setParamListBox(Governor_Mode);
 
             
-            // btnMenuSetup5 is enabled only at the Unity and Nitro positions.
+            // btnMenuSetup5 is enabled only at the Nitro and Electric positions.
             object[] enabledByMode = new object[] { false, false, false, false };
-            enabledByMode[Unity] = true;
-            enabledByMode[Nitro] = true;
+            enabledByMode[(int)Global.GovernorMode.Nitro] = true;
+            enabledByMode[(int)Global.GovernorMode.Electric] = true;
 
             Global.setBinding(btnMenuSetup5, IsEnabledProperty,
                 Global.Informations.GetParamDataProperty(ParamType.Heli, Param.Governor_Mode),
@@ -41,8 +32,8 @@ namespace Norremex.Jupiter.JH2.Pages
             // This array must stay in step with enabledByMode. Disabled positions are dimmed to
             // 0.25 opacity and enabled ones get full opacity.
             object[] opacityByMode = new object[] { 0.25, 0.25, 0.25, 0.25 };
-            opacityByMode[Unity] = 1.00;
-            opacityByMode[Nitro] = 1.00;
+            opacityByMode[(int)Global.GovernorMode.Nitro] = 1.00;
+            opacityByMode[(int)Global.GovernorMode.Electric] = 1.00;
             Global.setBinding(btnMenuSetup5, OpacityProperty,
                 Global.Informations.GetParamDataProperty(ParamType.Heli, Param.Governor_Mode),
                 "UIValue",
@@ -81,7 +72,7 @@ namespace Norremex.Jupiter.JH2.Pages
 
             // Choosing 1 asks for confirmation. Answering No sets the selection back to 0, which
             // raises SelectionChanged again, and returns without sending.
-            if ((double)listBox.SelectedValue == (double)0x01)//nitro
+            if ((double)listBox.SelectedValue == (double)Global.GovernorMode.Nitro)//nitro
             {
                 String title = Global.xmlDocument.Document.SelectSingleNode("/Lang/Setup_6/HeliType/NitroTip/Title").InnerText;
                 string content = Global.xmlDocument.Document.SelectSingleNode("/Lang/Setup_6/HeliType/NitroTip/Content").InnerText;
