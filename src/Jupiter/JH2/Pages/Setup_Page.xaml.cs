@@ -43,7 +43,7 @@ namespace Norremex.Jupiter.JH2.Pages {
             // Index 5 is skipped unless Governor_Mode is 1 or 3. Checking after the move makes
             // Back go 6 -> 4 and Next go 4 -> 6.
             double govMode = Global.Informations.GetParamDataValue(Struct.ParamType.Basic, Struct.Param.Governor_Mode);
-            if (govMode != 0x01 && govMode != 0x03 && Global.Config.Setup_PageNo == 5) {
+            if (govMode != (int)Global.GovernorMode.Nitro && govMode != (int)Global.GovernorMode.Electric && Global.Config.Setup_PageNo == 5) {
                 Global.Config.Setup_PageNo--;
             }
         }
@@ -54,7 +54,7 @@ namespace Norremex.Jupiter.JH2.Pages {
             }
 
             double govMode = Global.Informations.GetParamDataValue(Struct.ParamType.Basic, Struct.Param.Governor_Mode);
-            if (govMode != 0x01 && govMode != 0x03 && Global.Config.Setup_PageNo == 5) {
+            if (govMode != (int)Global.GovernorMode.Nitro && govMode != (int)Global.GovernorMode.Electric && Global.Config.Setup_PageNo == 5) {
                 Global.Config.Setup_PageNo++;
             }
         }
