@@ -166,9 +166,8 @@ namespace Norremex.Jupiter.JH2.Pages
             Nullable<bool> result = fileDialog.ShowDialog();
             if (result == true)
             {
-                // The second entry is default(ParamType), the enum member with value 0, which is
-                // loaded along with HeliSetup.
-                LoadFile(new ParamType[] { ParamType.HeliSetup, default(ParamType) }, fileDialog.FileName);
+                // The second entry, APSetup, is loaded along with HeliSetup.
+                LoadFile(new ParamType[] { ParamType.HeliSetup, ParamType.APSetup }, fileDialog.FileName);
             }
         }
 
@@ -244,7 +243,7 @@ namespace Norremex.Jupiter.JH2.Pages
             Nullable<bool> result = fileDialog.ShowDialog();
             if (result == true)
             {
-                SaveFile(new ParamType[] { ParamType.HeliSetup, default(ParamType) }, fileDialog.FileName);
+                SaveFile(new ParamType[] { ParamType.HeliSetup, ParamType.APSetup }, fileDialog.FileName);
             }
         }
 
