@@ -15,14 +15,14 @@ namespace Norremex.Jupiter.JH2.Pages
         /// Both maps must hold the same combo boxes. Every slider-map key is also looked up in the
         /// parameter map, and a missing entry throws KeyNotFoundException.
         /// </summary>
-        private Dictionary<Norremex.Controls.ComboBox, Norremex.Controls.SliderShow> sldChNumberB;
-        private Dictionary<Norremex.Controls.ComboBox, Norremex.Jupiter.JH2.Struct.APSetup> paramChNumberB;
+        private Dictionary<Norremex.Controls.ComboBox, Norremex.Controls.SliderShow> channelSliders;
+        private Dictionary<Norremex.Controls.ComboBox, Norremex.Jupiter.JH2.Struct.APSetup> channelParams;
 
         public Setup_Page2()
         {
             InitializeComponent();
 
-            sldChNumberB = new Dictionary<Norremex.Controls.ComboBox, Norremex.Controls.SliderShow>()
+            channelSliders = new Dictionary<Norremex.Controls.ComboBox, Norremex.Controls.SliderShow>()
             {
                 {FlightModeChannel, FlightMode},                    
                 {ReturnHomeChannel, ReturnHome},                    
@@ -45,7 +45,7 @@ namespace Norremex.Jupiter.JH2.Pages
                 {GimbalCH8Channel, GimbalCH8}
             };
 
-            paramChNumberB = new Dictionary<Norremex.Controls.ComboBox, Norremex.Jupiter.JH2.Struct.APSetup>()
+            channelParams = new Dictionary<Norremex.Controls.ComboBox, Norremex.Jupiter.JH2.Struct.APSetup>()
             {
                 {FlightModeChannel, Struct.APSetup.FlightModeChannel},                    
                 {ReturnHomeChannel, Struct.APSetup.ReturnHomeChannel},                    
@@ -91,13 +91,13 @@ namespace Norremex.Jupiter.JH2.Pages
             Global.setParamCheckBox(Servo8Dir);
 
             //comboBox access
-            foreach (var key in sldChNumberB.Keys)
+            foreach (var key in channelSliders.Keys)
                 Global.setParamComboBox(key);
 
             // Ties each function slider to the parameter of its channel box, using the pairing
             // both maps define.
-            foreach (var item in sldChNumberB)
-                Global.setRadioSlider(item.Value, paramChNumberB[item.Key]);
+            foreach (var item in channelSliders)
+                Global.setRadioSlider(item.Value, channelParams[item.Key]);
 
             //when locked, the panel is enabled only while connected
             if (Global.Config.Locked)
@@ -127,7 +127,7 @@ namespace Norremex.Jupiter.JH2.Pages
             var item = (Norremex.Jupiter.JH2.Struct.Param)Enum.Parse(typeof(Norremex.Jupiter.JH2.Struct.Param), channel.Name);
              // The slider is refreshed before any early return, so it follows the new choice even
              // when nothing is sent.
-             Global.setRadioSlider(sldChNumberB[channel], paramChNumberB[channel]);
+             Global.setRadioSlider(channelSliders[channel], channelParams[channel]);
 
             // One shared channel anywhere blocks the upload. The warning flags have already been
             // refreshed by the check.
@@ -139,7 +139,7 @@ namespace Norremex.Jupiter.JH2.Pages
                 return;
 
             //check value is the same as selected
-            if ((double)channel.SelectedValue != Global.Informations.GetParamDataProperty(paramChNumberB[channel]).UIValue)
+            if ((double)channel.SelectedValue != Global.Informations.GetParamDataProperty(channelParams[channel]).UIValue)
 
                 return;
 
@@ -162,7 +162,7 @@ namespace Norremex.Jupiter.JH2.Pages
             Dictionary<double, List<Norremex.Controls.ComboBox>> repeatedCh = new Dictionary<double, List<Norremex.Controls.ComboBox>>();
 
             //group channel comboBoxes by assigned channel number
-            foreach (var cb in paramChNumberB)
+            foreach (var cb in channelParams)
             {
                 // Groups by stored parameter values, not by combo box selections, using exact
                 // double equality.
