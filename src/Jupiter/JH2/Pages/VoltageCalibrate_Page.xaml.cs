@@ -40,7 +40,7 @@ namespace Norremex.Jupiter.JH2.Pages
             numVoltage.Value = (decimal)Math.Round(Global.Informations.GetRadioProperty(Radio.BatteryVoltag).UIValue, 2);
         }
 
-        private void btnSetBTPW_OK_Click(object sender, RoutedEventArgs e)
+        private void btnOK_Click(object sender, RoutedEventArgs e)
         {
             float volt = (float)numVoltage.Value;
             bool successes = Global.commProcess.SendVoltageCalibrate(volt);
@@ -61,7 +61,7 @@ namespace Norremex.Jupiter.JH2.Pages
             }
         }
 
-        private void btnSetBTPW_Cancel_Click(object sender, RoutedEventArgs e)
+        private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
             Global.Config.AdditionalFrameVisibility = Visibility.Collapsed;
         }
