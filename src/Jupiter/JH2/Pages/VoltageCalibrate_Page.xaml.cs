@@ -43,10 +43,10 @@ namespace Norremex.Jupiter.JH2.Pages
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
             float volt = (float)numVoltage.Value;
-            bool successes = Global.commProcess.SendVoltageCalibrate(volt);
+            bool success = Global.commProcess.SendVoltageCalibrate(volt);
 
             // On failure the frame stays open so the user can retry or cancel.
-            if (successes)
+            if (success)
             {
                 Global.Config.AdditionalFrameVisibility = Visibility.Collapsed;
                 return;
