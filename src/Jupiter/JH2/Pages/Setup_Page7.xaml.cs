@@ -25,7 +25,7 @@ namespace Norremex.Jupiter.JH2.Pages
             Global.setParamListBox(Swash_Type);
 
             //swashplate frame changer
-            Global.setBinding(frmSwashType, ContentControl.ContentProperty, Global.Informations.GetParamDataProperty(Norremex.Jupiter.JH2.Struct.ParamType.Servo, Norremex.Jupiter.JH2.Struct.Param.Rud_Gain), "UIValue", BindingMode.OneWay, new Norremex.Converters.SwitchConverter(page));
+            Global.setBinding(frmSwashType, ContentControl.ContentProperty, Global.Informations.GetParamDataProperty(Norremex.Jupiter.JH2.Struct.ParamType.Servo, Norremex.Jupiter.JH2.Struct.Param.Swash_Type), "UIValue", BindingMode.OneWay, new Norremex.Converters.SwitchConverter(page));
 
             //when locked, the panel is enabled only while connected
             if (Global.Config.Locked)

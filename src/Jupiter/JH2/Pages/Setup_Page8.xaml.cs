@@ -72,9 +72,9 @@ namespace Norremex.Jupiter.JH2.Pages
 
             // The values are cleared locally before the connection check. This way the page shows
             // the reset even when no unit is connected.
-            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.Governor_Gain).Clear();
-            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.AttitudeAilePGain).Clear();
-            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.AttitudeElevPGain).Clear(); 
+            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.Subtrim_Ale).Clear();
+            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.Subtrim_Ele).Clear();
+            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.Subtrim_Pit).Clear(); 
 
             // When offline, the cleared values stay local only. This method does not send them
             // later.
@@ -84,9 +84,9 @@ namespace Norremex.Jupiter.JH2.Pages
             }
 
             // Each cleared parameter is sent on its own, in the same order it was cleared.
-            Global.commProcess.UpdateParamData(ParamType.Heli, Param.Governor_Gain);
-            Global.commProcess.UpdateParamData(ParamType.Heli, Param.AttitudeAilePGain);
-            Global.commProcess.UpdateParamData(ParamType.Heli, Param.AttitudeElevPGain); 
+            Global.commProcess.UpdateParamData(ParamType.Heli, Param.Subtrim_Ale);
+            Global.commProcess.UpdateParamData(ParamType.Heli, Param.Subtrim_Ele);
+            Global.commProcess.UpdateParamData(ParamType.Heli, Param.Subtrim_Pit); 
         }
 
         private void btnSwashReset_Click(object sender, RoutedEventArgs e)
@@ -103,9 +103,9 @@ namespace Norremex.Jupiter.JH2.Pages
                 return;
             }
 
-            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.HeliParam_Tmp1).Clear();
-            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.AttitudeRuddPGain).Clear();
-            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.AltitudePGain).Clear();
+            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.Swash_Trim_Pit).Clear();
+            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.Swash_Trim_Ale).Clear();
+            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.Swash_Trim_Ele).Clear();
                 
            
             if (Global.commProcess == null || !Global.Config.OnConnected)
@@ -113,9 +113,9 @@ namespace Norremex.Jupiter.JH2.Pages
                 return;
             }
 
-            Global.commProcess.UpdateParamData(ParamType.Heli, Param.HeliParam_Tmp1);
-            Global.commProcess.UpdateParamData(ParamType.Heli, Param.AttitudeRuddPGain);
-            Global.commProcess.UpdateParamData(ParamType.Heli, Param.AltitudePGain); 
+            Global.commProcess.UpdateParamData(ParamType.Heli, Param.Swash_Trim_Pit);
+            Global.commProcess.UpdateParamData(ParamType.Heli, Param.Swash_Trim_Ale);
+            Global.commProcess.UpdateParamData(ParamType.Heli, Param.Swash_Trim_Ele); 
         }
     }
 }

@@ -129,18 +129,18 @@ namespace Norremex.Jupiter.JH2.Pages
             //初始化值
             Global.Informations.PitchAdj = 2;
             // PitchAdj goes back to 2 before the three positive-side values are cleared locally.
-            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.HeliParam_Tmp3).Clear();
-            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.HeliParam_Tmp5).Clear();
-            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.HeliParam_Tmp7).Clear();
+            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.Collect_High_Scale).Clear();
+            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.Ale_High_Trim).Clear();
+            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.Ele_High_Trim).Clear();
 
             //UpdateParamData
             if (Global.commProcess == null || Global.Config.OnConnected == false)
                 return;
             // These updates run only with a live connection. Offline, the cleared values stay
             // local and nothing is sent.
-            Global.commProcess.UpdateParamData(ParamType.Heli, Param.HeliParam_Tmp3);
-            Global.commProcess.UpdateParamData(ParamType.Heli, Param.HeliParam_Tmp5);
-            Global.commProcess.UpdateParamData(ParamType.Heli, Param.HeliParam_Tmp7);
+            Global.commProcess.UpdateParamData(ParamType.Heli, Param.Collect_High_Scale);
+            Global.commProcess.UpdateParamData(ParamType.Heli, Param.Ale_High_Trim);
+            Global.commProcess.UpdateParamData(ParamType.Heli, Param.Ele_High_Trim);
         }
 
         private void btnNegativeReset_Click(object sender, RoutedEventArgs e)
@@ -161,17 +161,17 @@ namespace Norremex.Jupiter.JH2.Pages
             //初始化值
             Global.Informations.PitchAdj = 2;
             // This is the same reset for the negative side, on the other three parameters.
-            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.HeliParam_Tmp4).Clear();
-            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.HeliParam_Tmp6).Clear();
-            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.HeliParam_Tmp8).Clear();
+            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.Collect_Low_Scale).Clear();
+            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.Ale_Low_Trim).Clear();
+            Global.Informations.GetParamDataProperty(ParamType.Heli, Param.Ele_Low_Trim).Clear();
             //UpdateParamData
             if (Global.commProcess == null || Global.Config.OnConnected == false)
                 return;
             // As on the positive side, the updates are skipped when offline or when there is no
             // commProcess.
-            Global.commProcess.UpdateParamData(ParamType.Heli, Param.HeliParam_Tmp4);
-            Global.commProcess.UpdateParamData(ParamType.Heli, Param.HeliParam_Tmp6);
-            Global.commProcess.UpdateParamData(ParamType.Heli, Param.HeliParam_Tmp8);
+            Global.commProcess.UpdateParamData(ParamType.Heli, Param.Collect_Low_Scale);
+            Global.commProcess.UpdateParamData(ParamType.Heli, Param.Ale_Low_Trim);
+            Global.commProcess.UpdateParamData(ParamType.Heli, Param.Ele_Low_Trim);
         }
     }
 }
