@@ -29,12 +29,12 @@ namespace Norremex.Jupiter.JH2.Pages
             Global.setParamSlider(Rud_Llimit);
             Global.setParamSlider(Rud_Zero_Col);
             Global.setParamSlider(Rud_Rlimit);
-            RadioProperty rp = Global.Informations.GetRadioProperty(Radio.Rudder);
+            RadioProperty rudder = Global.Informations.GetRadioProperty(Radio.Rudder);
  
             // Limit sliders follow the live rudder input through ComparedConverter. The left one
             // uses -10 and the right one uses 10 with its arguments mirrored.
-            Global.setBinding(Rud_Llimit, UIElement.IsEnabledProperty, rp, "UIValue", BindingMode.OneWay, new ComparedConverter(true, false, -10));
-            Global.setBinding(Rud_Rlimit, UIElement.IsEnabledProperty, rp, "UIValue", BindingMode.OneWay, new ComparedConverter(10, true, false));
+            Global.setBinding(Rud_Llimit, UIElement.IsEnabledProperty, rudder, "UIValue", BindingMode.OneWay, new ComparedConverter(true, false, -10));
+            Global.setBinding(Rud_Rlimit, UIElement.IsEnabledProperty, rudder, "UIValue", BindingMode.OneWay, new ComparedConverter(10, true, false));
             #endregion
             #endregion
             #region Channel

@@ -61,9 +61,9 @@ namespace Norremex.Jupiter.JH2.Pages {
         }
 
         private void MotorTest_Click(object sender, RoutedEventArgs e) {
-            String strResure = Global.xmlDocument.Document.SelectSingleNode("/Lang/Setup_8/MotorTest/Resure/Message").InnerText;
-            MessageBoxResult sResult = MessageBox.Show(strResure, "", MessageBoxButton.YesNo, MessageBoxImage.Warning);
-            if (sResult == MessageBoxResult.Yes && Global.commProcess != null && Global.Config.OnConnected) {
+            String confirmMessage = Global.xmlDocument.Document.SelectSingleNode("/Lang/Setup_8/MotorTest/Resure/Message").InnerText;
+            MessageBoxResult result = MessageBox.Show(confirmMessage, "", MessageBoxButton.YesNo, MessageBoxImage.Warning);
+            if (result == MessageBoxResult.Yes && Global.commProcess != null && Global.Config.OnConnected) {
                 // The page picks no motor, so the test runs on motor 0.
                 Global.commProcess.SendMotorTest(MotorTest.Start, 0);
             }

@@ -87,9 +87,9 @@ namespace Norremex.Jupiter.JH2.Pages
 
                // The success title comes from the language XML. The body shows the percent
                // truncated to an integer and the raw Value as PWM.
-               string sucess = Global.xmlDocument.Document.SelectSingleNode("/Lang/Setup_6/Max_Thr/SuccessedTip").InnerText;
+               string successTitle = Global.xmlDocument.Document.SelectSingleNode("/Lang/Setup_6/Max_Thr/SuccessedTip").InnerText;
             Additional_Page.ShowMessage(
-                sucess,
+                successTitle,
                 "TOP THR set to " + (int)maxthr.UIValue + "% (PWM " + maxthr.Value + ")"
                 ,
                 "OK");
@@ -112,9 +112,9 @@ namespace Norremex.Jupiter.JH2.Pages
             {
                  Global.commProcess.AskAllParamData(ParamType.HeliSetup);
 
-               string sucess = Global.xmlDocument.Document.SelectSingleNode("/Lang/Setup_6/Min_Thr/SuccessedTip").InnerText;
+               string successTitle = Global.xmlDocument.Document.SelectSingleNode("/Lang/Setup_6/Min_Thr/SuccessedTip").InnerText;
             Additional_Page.ShowMessage(
-                sucess,
+                successTitle,
                 "BOT. THR set to " + (int)minthr.UIValue + "% (PWM " + minthr.Value + ")"
                 ,
                 "OK");

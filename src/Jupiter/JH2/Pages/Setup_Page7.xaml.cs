@@ -15,7 +15,7 @@ namespace Norremex.Jupiter.JH2.Pages
         /// The five subpages are built once per page instance and passed, in this order, to the
         /// converter that fills the swashplate frame.
         /// </summary>
-        Page[] page = { new Setup_Page7_0(), new Setup_Page7_1(), new Setup_Page7_2(), new Setup_Page7_3(), new Setup_Page7_4()};
+        Page[] swashTypePages = { new Setup_Page7_0(), new Setup_Page7_1(), new Setup_Page7_2(), new Setup_Page7_3(), new Setup_Page7_4()};
 
         public Setup_Page7()
         {
@@ -25,7 +25,7 @@ namespace Norremex.Jupiter.JH2.Pages
             Global.setParamListBox(Swash_Type);
 
             //swashplate frame changer
-            Global.setBinding(frmSwashType, ContentControl.ContentProperty, Global.Informations.GetParamDataProperty(Norremex.Jupiter.JH2.Struct.ParamType.Servo, Norremex.Jupiter.JH2.Struct.Param.Swash_Type), "UIValue", BindingMode.OneWay, new Norremex.Converters.SwitchConverter(page));
+            Global.setBinding(frmSwashType, ContentControl.ContentProperty, Global.Informations.GetParamDataProperty(Norremex.Jupiter.JH2.Struct.ParamType.Servo, Norremex.Jupiter.JH2.Struct.Param.Swash_Type), "UIValue", BindingMode.OneWay, new Norremex.Converters.SwitchConverter(swashTypePages));
 
             //when locked, the panel is enabled only while connected
             if (Global.Config.Locked)

@@ -24,30 +24,30 @@ namespace Norremex.Jupiter.JH2.Pages
             // PositivePanel is enabled only when ANDConverter gets true from both checks: the
             // pitch UIValue checked against 98, and the CyclicTrim selection checked for 2, which
             // the handlers below use for release.
-            MultiBinding mb_1 = new MultiBinding();
-            mb_1.Mode = BindingMode.OneWay;
-            mb_1.Converter = new Norremex.Converters.ANDConverter();
-            mb_1.Bindings.Add(new Binding("UIValue")
+            MultiBinding positivePanelEnabled = new MultiBinding();
+            positivePanelEnabled.Mode = BindingMode.OneWay;
+            positivePanelEnabled.Converter = new Norremex.Converters.ANDConverter();
+            positivePanelEnabled.Bindings.Add(new Binding("UIValue")
             {
                 Source = Global.Informations.GetRadioProperty(Radio.Pitch),
                 Converter = new Converters.ComparedConverter(98, true, false)
             });
-            mb_1.Bindings.Add(new Binding("SelectedValue") { ElementName = "CyclicTrim", Converter = new Converters.ComparedConverter(minValue: 2, isTrue: true, isFalse: false, maxValue: 2) });
-            PositivePanel.SetBinding(Grid.IsEnabledProperty, mb_1);
+            positivePanelEnabled.Bindings.Add(new Binding("SelectedValue") { ElementName = "CyclicTrim", Converter = new Converters.ComparedConverter(minValue: 2, isTrue: true, isFalse: false, maxValue: 2) });
+            PositivePanel.SetBinding(Grid.IsEnabledProperty, positivePanelEnabled);
             Global.setParamSlider(Collect_High_Scale);
             Global.setParamSlider(Ale_High_Trim);
             Global.setParamSlider(Ele_High_Trim);
             // This mirrors the positive panel for the other end of pitch, checked against -98.
-            MultiBinding mb_2 = new MultiBinding();
-            mb_2.Mode = BindingMode.OneWay;
-            mb_2.Converter = new Norremex.Converters.ANDConverter();
-            mb_2.Bindings.Add(new Binding("UIValue")
+            MultiBinding negativePanelEnabled = new MultiBinding();
+            negativePanelEnabled.Mode = BindingMode.OneWay;
+            negativePanelEnabled.Converter = new Norremex.Converters.ANDConverter();
+            negativePanelEnabled.Bindings.Add(new Binding("UIValue")
             {
                 Source = Global.Informations.GetRadioProperty(Radio.Pitch),
                 Converter = new Converters.ComparedConverter(true, false, -98)
             });
-            mb_2.Bindings.Add(new Binding("SelectedValue") { ElementName = "CyclicTrim", Converter = new Converters.ComparedConverter(minValue: 2, isTrue: true, isFalse: false, maxValue: 2) });
-            NegativePanel.SetBinding(Grid.IsEnabledProperty, mb_2);
+            negativePanelEnabled.Bindings.Add(new Binding("SelectedValue") { ElementName = "CyclicTrim", Converter = new Converters.ComparedConverter(minValue: 2, isTrue: true, isFalse: false, maxValue: 2) });
+            NegativePanel.SetBinding(Grid.IsEnabledProperty, negativePanelEnabled);
             Global.setParamSlider(Collect_Low_Scale);
             Global.setParamSlider(Ale_Low_Trim);
             Global.setParamSlider(Ele_Low_Trim);
