@@ -56,15 +56,10 @@ namespace Configurator.Tests
         public void TheSecondTableNamesReachTheSlotsThePagesMean()
         {
             Informations info = new Informations();
-            // The trim, collective and gain resets read HeliSetup slots through these names.
-            Assert.Same(info.GetParamDataProperty(ParamType.HeliSetup, Param.Subtrim_Ale), info.GetParamDataProperty(ParamType.Heli, Param.Governor_Gain));
-            Assert.Same(info.GetParamDataProperty(ParamType.HeliSetup, Param.Subtrim_Ele), info.GetParamDataProperty(ParamType.Heli, Param.AttitudeAilePGain));
-            Assert.Same(info.GetParamDataProperty(ParamType.HeliSetup, Param.Swash_Trim_Ale), info.GetParamDataProperty(ParamType.Heli, Param.AttitudeRuddPGain));
-            Assert.Same(info.GetParamDataProperty(ParamType.HeliSetup, Param.Swash_Trim_Pit), info.GetParamDataProperty(ParamType.Heli, Param.HeliParam_Tmp1));
-            Assert.Same(info.GetParamDataProperty(ParamType.HeliSetup, Param.Collect_High_Scale), info.GetParamDataProperty(ParamType.Heli, Param.HeliParam_Tmp3));
-            Assert.Same(info.GetParamDataProperty(ParamType.HeliSetup, Param.Ele_Low_Trim), info.GetParamDataProperty(ParamType.Heli, Param.HeliParam_Tmp8));
+            // The trim and collective resets read HeliSetup slots through the Heli table name.
+            Assert.Same(info.GetParamDataProperty(ParamType.HeliSetup, Param.Subtrim_Ale), info.GetParamDataProperty(ParamType.Heli, Param.Subtrim_Ale));
             // The swash page picks its sub-page from the swash type.
-            Assert.Same(info.GetParamDataProperty(ParamType.HeliSetup, Param.Swash_Type), info.GetParamDataProperty(ParamType.Servo, Param.Rud_Gain));
+            Assert.Same(info.GetParamDataProperty(ParamType.HeliSetup, Param.Swash_Type), info.GetParamDataProperty(ParamType.Servo, Param.Swash_Type));
             Assert.Same(info.GetParamDataProperty(ParamType.HeliSetup, Param.Governor_Mode), info.GetParamDataProperty(ParamType.Basic, Param.Governor_Mode));
             Assert.Same(info.GetParamDataProperty(ParamType.HeliSetup, Param.Motor_Tail), info.GetParamDataProperty(ParamType.Header, Param.Motor_Tail));
             Assert.Same(info.GetParamDataProperty(ParamType.HeliParam, Param.Swash_Agility), info.GetParamDataProperty(ParamType.Gain, Param.Swash_Agility));

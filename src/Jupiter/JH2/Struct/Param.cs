@@ -54,13 +54,6 @@ namespace Norremex.Jupiter.JH2.Struct
         Rud_Zero_Col = 31,
         Ale_Take_Off_Trim = 32,
         Ele_Take_Off_Trim = 33,
-        HeliParam_Tmp1 = 12,
-        HeliParam_Tmp3 = 14,
-        HeliParam_Tmp4 = 15,
-        HeliParam_Tmp5 = 16,
-        HeliParam_Tmp6 = 17,
-        HeliParam_Tmp7 = 18,
-        HeliParam_Tmp8 = 19,
         // APSetup
         ReceiverType = 0,
         ElevatorDir = 1,
